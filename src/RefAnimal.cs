@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; it only works as a marker component.
+/// </summary>
+public class RefAnimal : MonoBehaviour
+{
+
+
+}
