@@ -222,7 +222,7 @@ public class InGameUIManager : MonoBehaviour
 		PausePanel.SetActive (false);
 		LoadingPanel.SetActive (true);
 		StartCoroutine(PlayAction());
-		GameManager.instance.TigerSkinNum = GlobalVariables.i_CurrentTigerSelected;
+		GameManager.instance.TigerSkinNum = GlobalVariables.CurrentTigerSelected;
 	}
 
 	IEnumerator PlayAction()

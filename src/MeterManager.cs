@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.XR;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
