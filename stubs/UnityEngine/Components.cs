@@ -108,10 +108,11 @@ namespace UnityEngine.AI
 
         void Update()
         {
+            if (!hasPath)
+                return;
             Vector3 way = target - transform.position;
             float step = speed * Time.deltaTime;
-            if (hasPath)
-                transform.position = way.magnitude <= step ? target : transform.position + way * (step / way.magnitude);
+            transform.position = way.magnitude <= step ? target : transform.position + way * (step / way.magnitude);
         }
     }
 }

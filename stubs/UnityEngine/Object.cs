@@ -67,6 +67,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         /// <summary>
@@ -76,7 +78,10 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(componentType);
             c.gameObject = this;
-            components.Add(c);
+            if (c is RectTransform)
+                components[0] = c; // a UI object's RectTransform is its transform
+            else
+                components.Add(c);
             if (inScene)
                 Engine.Call(c, "Awake");
             return c;
