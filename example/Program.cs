@@ -49,11 +49,7 @@ static void Run(string[] words)
             GameObject one = Active(words[1]), other = Active(words[2]);
             if (one == null || other == null)
                 break;
-            foreach (string message in new[] { "OnTriggerEnter", "OnTriggerStay" })
-            {
-                one.SendMessage(message, other.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-                other.SendMessage(message, one.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-            }
+            Engine.Contact(one, other);
             Console.WriteLine("touched " + words[1] + " and " + words[2]);
             break;
         case "set":

@@ -26,15 +26,15 @@ public class AlignScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Turns the world position into 0..1 terrain coordinates; terrainData.size.y is height, so z
-    /// is divided by height, not by depth.
+    /// Turns the world position into 0..1 terrain coordinates: x by the terrain's width and z by
+    /// its depth (terrainData.size.y is its height).
     /// </summary>
     Vector3 GetTerrainNormal()
     {
         Vector3 terrainLocalPos = transform.position - terrain.transform.position;
         Vector2 normalizedPos = new Vector2(
             terrainLocalPos.x / terrain.terrainData.size.x,
-            terrainLocalPos.z / terrain.terrainData.size.y);
+            terrainLocalPos.z / terrain.terrainData.size.z);
         return terrain.terrainData.GetInterpolatedNormal(normalizedPos.x, normalizedPos.y);
     }
 

@@ -110,10 +110,10 @@ public class AnimalSpawnManager : MonoBehaviour
 	public void SpawnFunc()
 	{
 		if (Nnames.Count > 0) {
-			int KillCount = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().Count1;
-			int KillCount2 = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().Count1;
-			int objct1KilReq = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().C1;
-			int objct2KilReq = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().C2;
+			int KillCount = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().C1;
+			int KillCount2 = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().C2;
+			int objct1KilReq = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().Count1;
+			int objct2KilReq = GameObject.Find ("ObjectiveManager").GetComponent<ObjectiveManager> ().Count2;
 			// The first objective's animal is respawned until its count is reached, then the
 			// second's; once both are met, nothing is respawned.
 			if (KillCount < objct1KilReq) {

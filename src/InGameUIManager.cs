@@ -44,16 +44,15 @@ public class InGameUIManager : MonoBehaviour
 
 	void Start ()
 	{
-		// Audio 1 shows the off sprite with zero volume and 2 the reverse; AudioBtn sets the
-		// opposite mapping, so the state flips each time it loads.
+		// Audio 1 shows the on sprite with full volume and 2 the reverse, as AudioBtn sets them.
 		if (PlayerPrefs.GetInt ("Audio") == 1) {
-			AudioBtnImg.sprite = AudioOff;
-			BtnAudioSource.volume = 0;
-			BgAudioSource.volume = 0;
-		} else if(PlayerPrefs.GetInt ("Audio") == 2){
 			AudioBtnImg.sprite = AudioOn;
 			BtnAudioSource.volume = 1;
 			BgAudioSource.volume = 1;
+		} else if(PlayerPrefs.GetInt ("Audio") == 2){
+			AudioBtnImg.sprite = AudioOff;
+			BtnAudioSource.volume = 0;
+			BgAudioSource.volume = 0;
 		}
 
 		TigerSkin ();

@@ -133,6 +133,7 @@ public class MeterManager : MonoBehaviour
             //Each Time After Hitting Food
             if (GameManager.instance.ActionIndexNum == 0 && GameManager.instance.ActionBool && !OneTimeFood)
             {
+                ActionResult(0);
             }
 
             //Make Sure All Values Reset On Next Animations

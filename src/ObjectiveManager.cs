@@ -52,9 +52,8 @@ public class ObjectiveManager : MonoBehaviour
         //if Player Has Too Many Objectives
         ObjNum = PlayerPrefs.GetInt("Objective");
 
-        // Objectives at 50 or above wrap back to 1, so case 50 in ObjectiveLst is never reached
-        // from here.
-        if (ObjNum >= 50)
+        // Objectives past the last one, 50, wrap back to 1.
+        if (ObjNum > 50)
         {
             PlayerPrefs.SetInt("Objective", 1);
             PlayerPrefs.Save();
@@ -578,7 +577,7 @@ public class ObjectiveManager : MonoBehaviour
 
 
             //if Player Has Too Many Objectives
-            if (ObjNum >= 50)
+            if (ObjNum > 50)
             {
                 PlayerPrefs.SetInt("Objective", 1);
                 PlayerPrefs.Save();

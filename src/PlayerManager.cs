@@ -64,6 +64,10 @@ public class PlayerManager : MonoBehaviour
             case "Buffalo":
                 PlayerHealth -= GameManager.instance.BuffaloHit;
                 break;
+
+            case "Crocodile":
+                PlayerHealth -= GameManager.instance.Crocodile;
+                break;
         }
         PlayerMeter();
 

@@ -56,6 +56,19 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// A trigger contact: each object gets OnTriggerEnter, then OnTriggerStay, with the other's
+        /// collider.
+        /// </summary>
+        public static void Contact(GameObject one, GameObject other)
+        {
+            foreach (string message in new[] { "OnTriggerEnter", "OnTriggerStay" })
+            {
+                one.SendMessage(message, other.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+                other.SendMessage(message, one.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        /// <summary>
         /// Empties the scene, kept objects too, and the timers, as at a new start of the engine.
         /// </summary>
         public static void Reset()
