@@ -44,6 +44,12 @@ static class Game
 
     public static T Get<T>(string name) => Obj(name).GetComponent<T>();
 
+    /// <summary>
+    /// The active copies of prefabs that stand where the point stands.
+    /// </summary>
+    public static GameObject[] At(GameObject point) =>
+        Engine.Scene.Where(g => g.activeSelf && g.name.EndsWith("(Clone)") && g.transform.position.Equals(point.transform.position)).ToArray();
+
     public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
 
     public static float X(string meter) => Get<RectTransform>(meter).localPosition.x;

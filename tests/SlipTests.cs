@@ -44,6 +44,15 @@ public class SlipTests
         Assert.False(body);
         Assert.Equal(rabbits, All("Rabbit(Clone)").Length);
         Assert.Contains(All("Rabbit(Clone)"), r => (r.transform.position - spot).magnitude < 0.01f);
+
+        // SpawnRand puts a random animal or crocodile, or nothing, at the oldest body.
+        body = All("Rabbit(Clone)")[1];
+        Hit(body);
+        Hit(body);
+        int before = At(body).Length;
+        for (int i = 0; i < 20; i++)
+            Click("AnimalSpawnManager", "SpawnRand");
+        Assert.InRange(At(body).Length - before, 1, 20);
     }
 
     [Fact]
@@ -93,6 +102,12 @@ public class SlipTests
         Assert.Equal(-20, tiger.GetComponent<PlayerManager>().PlayerHealth);
         Assert.Equal(true, tiger.GetComponent<Animator>().Values["Death"]);
         Assert.True(Obj("GameOverPanel").activeSelf);
-        Assert.Equal("1", Get<UnityEngine.UI.Text>("SurvivedDaysTxt").text);
+        Assert.Equal(("1", "0", "100"), (Text("SurvivedDaysTxt"), Text("KillsTxt"), Text("TotalMeatTxt")));
+
+        // The tiger dies once, though the bites go on.
+        Obj("GameOverPanel").SetActive(false);
+        Run(0.3f);
+        Engine.Contact(crocodile, tiger);
+        Assert.False(Obj("GameOverPanel").activeSelf);
     }
 }
