@@ -96,7 +96,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls a method by name, public or not, with the value where it takes one; false when
-        /// the object has no such method. A script's exception is logged and the game goes on.
+        /// the object has no such method. A script's exception, or a value of the wrong type, is
+        /// logged and the game goes on.
         /// </summary>
         internal static bool Call(object target, string method, object value = null)
         {
@@ -114,6 +115,10 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Debug.LogError(e.InnerException);
+            }
+            catch (ArgumentException e)
+            {
+                Debug.LogError(method + " does not take that value: " + e.Message);
             }
             return true;
         }
