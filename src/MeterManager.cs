@@ -201,12 +201,12 @@ public class MeterManager : MonoBehaviour
                     else if (tempVal2 >= 0f)
                     {
                         // Any gain past full spills into life. Example: food at -20 plus meat 50
-                        // gives 30, so food is set to 0 and life x to 30, then clamped to 0.
+                        // gives 30, so food is set to 0 and 30 is added to life x, clamped to 0.
                         tempVal3 = tempVal2;
                         tempVal2 = 0f;
                         if (LifeTempV3.x <= 0f)
                         {
-                            LifeTempV3.x = tempVal3;
+                            LifeTempV3.x += tempVal3;
                             LifeMeter.localPosition = LifeTempV3;
                             if (LifeMeter.localPosition.x > 0)
                             {
@@ -237,7 +237,7 @@ public class MeterManager : MonoBehaviour
                 WaterTempV3.x = 0;
                 WaterMeter.localPosition = WaterTempV3;
 
-                OneTimeFood = true;
+                OneTimeWater = true;
                 break;
             default:
                 break;

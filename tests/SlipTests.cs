@@ -22,12 +22,12 @@ public class SlipTests
 
         Load(("tutorial", 14));
         Get<RectTransform>("FoodMeter").localPosition = new Vector3(-20, 0, 0);
-        Get<RectTransform>("LifeMeter").localPosition = new Vector3(-50, 0, 0);
+        Click("MeterManager", "PlayerLifeMtr", 50);
         Manager.EatingAnimName = "Zebra";
         Manager.ActionBool = true;
         Engine.Frame(0.02f);
         Assert.Equal(0, X("FoodMeter"));
-        Assert.Equal(0, X("LifeMeter"));
+        Assert.Equal(-20.08f, X("LifeMeter"), 3);
     }
 
     [Fact]
@@ -53,6 +53,13 @@ public class SlipTests
         for (int i = 0; i < 20; i++)
             Click("AnimalSpawnManager", "SpawnRand");
         Assert.InRange(At(body).Length - before, 1, 20);
+
+        // With the first target met, the second target's kind takes the body's place.
+        int foxes = All("Fox(Clone)").Length;
+        Engine.Frame(30);
+        Engine.Frame(0.02f);
+        Assert.False(body);
+        Assert.Equal(foxes + 1, All("Fox(Clone)").Length);
     }
 
     [Fact]
