@@ -5,7 +5,7 @@ public class PlayerManager : MonoBehaviour
 {
     public MeterManager MeterManagerScript;
     public InGameUIManager InGameUIScript;
-    public PayerActionEnum PlayerAction;
+    public PlayerActionEnum PlayerAction;
     public int PlayerHealth = 100;
     public int PlayerTempHlth;
     public Animator TigerAnimator;
@@ -119,7 +119,7 @@ public class PlayerManager : MonoBehaviour
             EatZoneObj.SetActive(false);
         }
     }
-    public enum PayerActionEnum { 
+    public enum PlayerActionEnum { 
         Attack,
         Run ,
         Jump
