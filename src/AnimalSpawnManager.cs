@@ -7,9 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class AnimalSpawnManager : MonoBehaviour
 {
-	private string Name1;
-	private Vector3 V2;
-	private GameObject GObj1;
 	public GameObject[] AnimalPrefabs = new GameObject[10];
 	public GameObject[] SpawnPoints = new GameObject[1]; 
 	public GameObject[] CrocoSpawnPoints = new GameObject[1]; //Crocodile spawn points
@@ -44,8 +41,7 @@ public class AnimalSpawnManager : MonoBehaviour
 		}
 		// Expects at least seven crocodile spawn points.
 		for (int i = 0; i < 7; i++) {
-			GameObject CrocoSpawn = CrocodilePrefab;
-			Instantiate (CrocoSpawn, CrocoSpawnPoints [i].transform.position, Quaternion.identity);
+			Instantiate (CrocodilePrefab, CrocoSpawnPoints [i].transform.position, Quaternion.identity);
 		}	
 		// The half-second delay gives GameManager time to have AName1 and AName2 set before they
 		// are read.
@@ -74,12 +70,9 @@ public class AnimalSpawnManager : MonoBehaviour
 	/// </summary>
 	public void SpawnFunc(GameObject AnimGObj, Vector3 V1, string Name)
 	{
-		GObj1 = AnimGObj;
-		V2 = V1;
-		Name1 = Name;
-		NObjs.Add (GObj1);
-		NVectors3.Add (V2);
-		Nnames.Add (Name1);
+		NObjs.Add (AnimGObj);
+		NVectors3.Add (V1);
+		Nnames.Add (Name);
 		GameManager.instance.SpawnBool = true;
 	}
 
@@ -199,8 +192,7 @@ public class AnimalSpawnManager : MonoBehaviour
 			GameObject AnimalSpawn = AnimalPrefabs [SpawnNum1];
 			Instantiate (AnimalSpawn, NObjs[0].transform.position, Quaternion.identity);
 		} else if (SpawnNum > 8) {
-			GameObject CrocodileSpawn = CrocodilePrefab;
-			Instantiate (CrocodileSpawn, NObjs[0].transform.position, Quaternion.identity);
+			Instantiate (CrocodilePrefab, NObjs[0].transform.position, Quaternion.identity);
 		}
 	}
 
@@ -278,7 +270,6 @@ public class AnimalSpawnManager : MonoBehaviour
 	{
 		Debug.LogError ("HERERERERERERR clera animals " + AnimalsNear.Count);
 		for (int i = 0; i < AnimalsNear.Count; i++) {
-			GameObject g = AnimalsNear [i];
 			Destroy (AnimalsNear[i]);
 		}
 		AnimalsNear.Clear ();

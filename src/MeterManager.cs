@@ -44,7 +44,7 @@ public class MeterManager : MonoBehaviour
 
     }
 
-    private float tempVal1, tempVal2, tempVal3;
+    private float tempVal2, tempVal3;
     void Update()
     {
         #region MeterManager
@@ -190,9 +190,7 @@ public class MeterManager : MonoBehaviour
                 // the food bar below.
                 if (FoodMeter.localPosition.x <= 0f)
                 {
-                    tempVal1 = FoodMeter.localPosition.x;
-                    tempVal2 = Value;
-                    tempVal2 = tempVal1 + tempVal2;
+                    tempVal2 = FoodMeter.localPosition.x + Value;
                     // If the gain leaves food still below full, life is left alone.
                     if (tempVal2 < 0f)
                     {

@@ -13,7 +13,6 @@ public class PlayerManager : MonoBehaviour
     public AudioClip AttackAudioClip;
     public int IndexNum;
     public GameObject EatZoneObj;
-    int TempVal1;
     public void AttackAudio()
     {
         TigerAudioSource.clip = AttackAudioClip;
@@ -90,9 +89,7 @@ public class PlayerManager : MonoBehaviour
             // Meter input is damage taken, not health left: at 70 health it gets 30. The call is
             // skipped once health reaches 0 or below, so the meter keeps its last positive
             // reading.
-            TempVal1 = 100 - PlayerHealth;
-
-            MeterManagerScript.PlayerLifeMtr(TempVal1);
+            MeterManagerScript.PlayerLifeMtr(100 - PlayerHealth);
         }
 
     }
