@@ -35,7 +35,7 @@ public class InGameUIManager : MonoBehaviour
 	public AudioListener AudioLster;
 	public Material[] TigerSkinMats = new Material[10];
 	public SkinnedMeshRenderer PlayerMesh;
-	int Num;
+	int TutorialNum;
 	public Text SurvivedDaysTxt, KillsTxt, TotalMeatTxt, TutorialTxt;
 
 	public GameObject TutorialPanel;
@@ -72,8 +72,8 @@ public class InGameUIManager : MonoBehaviour
 
 	public void TutorialFunc()
 	{
-		Num = PlayerPrefs.GetInt ("tutorial");
-		TutSwitchFunc (Num);
+		TutorialNum = PlayerPrefs.GetInt ("tutorial");
+		TutSwitchFunc (TutorialNum);
 	}
 
 	/// <summary>
@@ -161,10 +161,10 @@ public class InGameUIManager : MonoBehaviour
 			break;
 		}
 		Debug.Log ("Thank You");
-		// Num comes from TutorialFunc, so calling this directly with a different n still saves the
-		// old Num plus one.
-		Num++;
-		PlayerPrefs.SetInt ("tutorial", Num);
+		// TutorialNum comes from TutorialFunc, so calling this directly with a different n still
+		// saves the old TutorialNum plus one.
+		TutorialNum++;
+		PlayerPrefs.SetInt ("tutorial", TutorialNum);
 		PlayerPrefs.Save ();
 		Debug.Log ("TUTORIAL NUMBER " + PlayerPrefs.GetInt ("tutorial"));
 	}
@@ -179,9 +179,9 @@ public class InGameUIManager : MonoBehaviour
 	/// </summary>
 	public void UpdateDays()
 	{
-		int g = PlayerPrefs.GetInt ("days");
-		g += 1;
-		PlayerPrefs.SetInt ("days", g);
+		int days = PlayerPrefs.GetInt ("days");
+		days += 1;
+		PlayerPrefs.SetInt ("days", days);
 		PlayerPrefs.Save ();
 		Invoke ("UpdateDays", 300f);
 	}

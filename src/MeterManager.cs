@@ -44,7 +44,7 @@ public class MeterManager : MonoBehaviour
 
     }
 
-    private float tempVal2, tempVal3;
+    private float FoodVal, LifeVal;
     void Update()
     {
         #region MeterManager
@@ -186,25 +186,25 @@ public class MeterManager : MonoBehaviour
                 // The meat value for the animal being eaten is added to the food bar's x.
                 Value = GetMeat(GameManager.instance.EatingAnimName);
 
-                // If food x is above 0, tempVal2 keeps whatever it held before and is written to
+                // If food x is above 0, FoodVal keeps whatever it held before and is written to
                 // the food bar below.
                 if (FoodMeter.localPosition.x <= 0f)
                 {
-                    tempVal2 = FoodMeter.localPosition.x + Value;
+                    FoodVal = FoodMeter.localPosition.x + Value;
                     // If the gain leaves food still below full, life is left alone.
-                    if (tempVal2 < 0f)
+                    if (FoodVal < 0f)
                     {
-                        tempVal3 = LifeMeter.localPosition.x;
+                        LifeVal = LifeMeter.localPosition.x;
                     }
-                    else if (tempVal2 >= 0f)
+                    else if (FoodVal >= 0f)
                     {
                         // Any gain past full spills into life. Example: food at -20 plus meat 50
                         // gives 30, so food is set to 0 and 30 is added to life x, clamped to 0.
-                        tempVal3 = tempVal2;
-                        tempVal2 = 0f;
+                        LifeVal = FoodVal;
+                        FoodVal = 0f;
                         if (LifeTempV3.x <= 0f)
                         {
-                            LifeTempV3.x += tempVal3;
+                            LifeTempV3.x += LifeVal;
                             LifeMeter.localPosition = LifeTempV3;
                             if (LifeMeter.localPosition.x > 0)
                             {
@@ -219,8 +219,8 @@ public class MeterManager : MonoBehaviour
 
 
                 // Food is written even when the block above is skipped, so its value is whatever
-                // tempVal2 held last.
-                FoodTempV3.x = tempVal2;
+                // FoodVal held last.
+                FoodTempV3.x = FoodVal;
                 FoodMeter.localPosition = FoodTempV3;
 
 
