@@ -6,8 +6,6 @@ using UnityEngine;
 public class ReferenceScript : MonoBehaviour
 {
 
-    //ReferenceScript.cs
-
     public AnimalManager AnimalMangerScript;
 
 
